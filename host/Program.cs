@@ -268,7 +268,7 @@ public static class Program
 		LevelCreator creator = Make<LevelCreator>("Level" + n);
 		creator.missionCount = stops;
 		creator.maxDistanceFarFromStartPoint = 70;
-		creator.startPointInfo = new TransformInfo();
+		creator.startPointInfo = new TransformInfo { position = At(3, 0) };
 		creator.finalPointInfo = new TransformInfo { position = hasFinal ? At(20, 20 * stops + 20) : Vector3.zero };
 		for (int i = 1; i <= stops; i++)
 			creator.missionPointInfo.Add(new TransformInfo { position = At(0, 20 * i) });
@@ -364,7 +364,7 @@ public static class Program
 		LevelIcon icon = Make("LevelIcon", select.maker.transform, false).AddComponent<LevelIcon>();
 		icon.levelText = Make<Text>("Number", icon.transform);
 		icon.lockObj = Make("Lock", icon.transform);
-		icon.stars = new[] { "Star1", "Star2", "Star3" }.Select(s => Img(s, icon.transform)).ToArray();
+		icon.stars = new[] { "LevelStar1", "LevelStar2", "LevelStar3" }.Select(s => Img(s, icon.transform)).ToArray();
 		select.maker.template = icon.gameObject;
 	}
 
