@@ -125,7 +125,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal List<Transform> children = new List<Transform>();
@@ -182,11 +182,8 @@ namespace UnityEngine
 		}
 
 		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public Transform FindChild(string name) => children.FirstOrDefault(c => c.name == name);
-		public Transform Find(string name) => FindChild(name);
 		public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 
 	public class RectTransform : Transform
@@ -230,7 +227,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float timeScale = 1;
 	}
 
@@ -238,7 +234,6 @@ namespace UnityEngine
 	{
 		static System.Random random = new System.Random();
 		public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
-		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}
 
 	public static class Debug
@@ -314,7 +309,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += dt;
 			foreach (var call in invokes.Where(i => i.due <= Time.time).ToList())
 			{
 				invokes.Remove(call);
