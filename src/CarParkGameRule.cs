@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine.Events;
+using GameDataEditor;
 
 // 游戏场景
 public class CarParkGameRule : MonoBehaviour {
@@ -263,7 +264,11 @@ public class CarParkGameRule : MonoBehaviour {
 			rewrdWin = (starCount - Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel).nowStars) * Main.Sington ().GetNowLevelData (level).money;
 			Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel).nowStars = starCount;
 		}
-		Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel+1).isunlcok = true;
+		// The last level has no next one to unlock.
+		GDELevelDataData nextLevel = Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel+1);
+		if (nextLevel != null) {
+			nextLevel.isunlcok = true;
+		}
 		uiCtrl.SetWinInfo (rewrdWin, nowGoods * goodRewardRation,"x" + additionStar + "    x" + Main.Sington ().GetNowLevelData (level).money, "x"+nowGoods+"    x"+goodRewardRation.ToString());
 		Main.Sington ().GetUserData ().money += rewrdWin + nowGoods * goodRewardRation;
 			// Each star adds 0.3 s, so winOver appears after the star tweens. Three stars means

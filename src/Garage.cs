@@ -393,16 +393,18 @@ public class Garage : SDKComponent
     {
         UITween.ShowTween("PaintBanner");
         UITween.HideTween("WheelBanner");
+        UITween.HideTween("BoardBanner");
         GameObject.Find("PaintButton").GetComponent<Image>().enabled = false;
-        GameObject.Find("BoardButton").GetComponent<Image>().enabled = true;
+        GameObject.Find("WheelButton").GetComponent<Image>().enabled = true;
     }
 
     public void WheelClick()
     {
         UITween.HideTween("PaintBanner");
         UITween.ShowTween("WheelBanner");
+        UITween.HideTween("BoardBanner");
         GameObject.Find("PaintButton").GetComponent<Image>().enabled = true;
-        GameObject.Find("BoardButton").GetComponent<Image>().enabled = false;
+        GameObject.Find("WheelButton").GetComponent<Image>().enabled = false;
 
     }
 

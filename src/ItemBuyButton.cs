@@ -17,7 +17,8 @@ public class ItemBuyButton : MonoBehaviour
     public Image[] unSelectFrame;
 
     /// <summary>
-    /// The selected frames and the unselected frames are always shown opposite to each other.
+    /// The selected frames and the unselected frames are shown opposite to each other, save that a
+    /// locked item keeps its unselected frames hidden, as SetLock leaves them.
     /// </summary>
     public void ToggleSelectFlag(bool isSelected)
     {
@@ -27,7 +28,7 @@ public class ItemBuyButton : MonoBehaviour
         }
         for (int i = 0; i < unSelectFrame.Length; ++i)
         {
-            unSelectFrame[i].enabled = !isSelected;
+            unSelectFrame[i].enabled = !isSelected && data.isunlcok;
         }
     }
 
@@ -162,6 +163,7 @@ public class ItemBuyButton : MonoBehaviour
             color = Color.white*0.5f;
             color.a = 1;
             paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
+            paintColor.color = color;
 
             paintColor.SetNativeSize();
         }
@@ -169,6 +171,7 @@ public class ItemBuyButton : MonoBehaviour
         {
             color = Color.white*0.5f;
             color.a = 1;
+            paintColor.color = color;
             paintColor.SetNativeSize();
         }
 

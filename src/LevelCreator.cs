@@ -190,7 +190,8 @@ public class LevelCreator : MonoBehaviour
 
     if (finalPoint == null)
     {
-      finalPoint = transform.FindChild(currentLevelMap.finalPointPrefab.name).gameObject;
+      Transform finalChild = transform.FindChild(currentLevelMap.finalPointPrefab.name);
+      finalPoint = finalChild != null ? finalChild.gameObject : null;
     }
     // 2 保存结束点数据进内存
     if (finalPoint != null)

@@ -11,13 +11,14 @@ public class EditorTests
 	public void CreateSaveInstantiateClearAndEditorTimeCountsUp()
 	{
 		const string C = "call LevelCreator ";
-		string o = G.Run("scene LevelEditor;wait 2;get CarParkGameRule time;" + C + "CreateLevel;get LevelCreator transform.childCount;" + C + "SaveLevelInfo;get LevelCreator motorGetOnAreaList.1.transform.parent.position;" + C + "InstantiateLevel;get LevelCreator transform.childCount;" + C + "ClearLevel;get LevelCreator transform.childCount;" + C + "InstantiateLevel;get LevelCreator transform.childCount;get LevelCreator motorGetOnAreaList.1.transform.parent.position;get LevelCreator missionPointInfo.Count");
+		string o = G.Run("scene LevelEditor;wait 2;get CarParkGameRule time;" + C + "CreateLevel;get LevelCreator transform.childCount;" + C + "SaveLevelInfo;get LevelCreator motorGetOnAreaList.1.transform.parent.position;" + C + "InstantiateLevel;get LevelCreator transform.childCount;" + C + "ClearLevel;get LevelCreator transform.childCount;" + C + "InstantiateLevel;get LevelCreator transform.childCount;get LevelCreator motorGetOnAreaList.1.transform.parent.position;get LevelCreator missionPointInfo.Count;" + C + "ClearLevel;" + C + "CreateCarStart;" + C + "SaveLevelInfo;get LevelCreator finalPointInfo.position");
 		Assert.Contains("time = 3.0", o);
 		Assert.Equal(3, G.Count(o, "childCount = 6"));
 		Assert.Contains("childCount = 2", o);
 		string[] p = o.Split('\n').Where(l => l.StartsWith("LevelCreator motor")).ToArray();
 		Assert.Equal(p[0], p[1]);
 		Assert.Contains("missionPointInfo.Count = 2", o);
+		Assert.Contains("finalPointInfo.position = (0.0, 0.0, 0.0)", o);
 	}
 
 	static MotorMissionPoint[] Points(float x, params float[] z) => z.Select(v =>

@@ -46,25 +46,17 @@ public class GarageTests
 		const string s = "call Garage OnRight;call Garage OnRealMoneyBuy;call Garage OnFullUpdate;scene Garage;call Garage OnRight;get Garage cars.1.isunlcok;get Garage cars.1.paint_list.4.isunlcok;get Garage cars.1.wheel_list.4.isunlcok;get Garage cars.1.nowLevel;call RemoveAdButton OnPointerUp;wait 3";
 		string o = G.Run(s);
 		G.Has(o, "[bill] car2_buy unpaid", "cars.1.isunlcok = False", "nowLevel = 0");
-		TextReader i = Console.In;
-		TextWriter w = Console.Out;
-		StringWriter p = new StringWriter();
 		PlayerPrefs.DeleteAll();
 		SDKManager.Instance().paid = true;
 		try
 		{
-			Console.SetIn(new StringReader(s.Replace(';', '\n')));
-			Console.SetOut(p);
-			Program.Main(new string[0]);
+			o = G.RunHere(s);
 		}
 		finally
 		{
-			Console.SetIn(i);
-			Console.SetOut(w);
 			SDKManager.Instance().paid = false;
 			SDKManager.Instance().isAdmobInterstitialOpen = true;
 		}
-		o = p.ToString();
 		G.Has(o, "cars.1.isunlcok = True", "paint_list.4.isunlcok = True", "wheel_list.4.isunlcok = True", "nowLevel = 5", "[analytics] RemoveAds");
 		Assert.DoesNotContain("[scene] Shop", o);
 	}
@@ -72,10 +64,11 @@ public class GarageTests
 	[Fact]
 	public void ItemsBuyApplyTabsAndSelect()
 	{
-		string o = G.Run("call Garage OnClickUpdate;" + Yes + "call ItemBuyButton#2 OnClick;show;" + Yes + "get PartyBus wheel.mainTexture;get RCCCarControllerV2 steerAngle;get RCCCarControllerV2 maxspeed;call ItemBuyButton#1 OnClick;get PartyBus wheel.mainTexture;call Garage PaintClick;call ItemBuyButton#2 OnClick;" + Yes + "get Garage cars.0.nowpaint;call Garage BoardClick;call ItemBuyButton#1 OnClick;" + Yes + "call ItemListCtrl GetChildrenItemList;call ItemListCtrl FreshSelect car1_Borad1;get ItemBuyButton#1 selectedFrame.0.enabled;get ItemBuyButton#2 selectedFrame.0.enabled;show");
+		string o = G.Run("call Garage OnClickUpdate;" + Yes + "call ItemBuyButton#2 OnClick;show;" + Yes + "get PartyBus wheel.mainTexture;get RCCCarControllerV2 steerAngle;get RCCCarControllerV2 maxspeed;call ItemBuyButton#1 OnClick;get PartyBus wheel.mainTexture;call Garage PaintClick;call ItemBuyButton#2 OnClick;" + Yes + "get Garage cars.0.nowpaint;call Garage BoardClick;call ItemBuyButton#1 OnClick;" + Yes + "call ItemListCtrl GetChildrenItemList;call ItemListCtrl FreshSelect car1_Borad1;get ItemBuyButton#1 selectedFrame.0.enabled;get ItemBuyButton#2 selectedFrame.0.enabled;show;call Garage WheelClick;show");
 		G.Has(o, "Message: Do you wanna buy this tyre?", "mainTexture = Wheel2", "steerAngle = 34", "maxspeed = 44", "mainTexture = Wheel1",
 			"nowpaint = car1_Paint2", "#1 selectedFrame.0.enabled = True", "#2 selectedFrame.0.enabled = False", "shown: UpgradeButton, BoardBanner",
 			"coins: 300");
+		Assert.DoesNotContain("BoardBanner", o.Substring(o.LastIndexOf("shown:")));
 	}
 
 	[Fact]

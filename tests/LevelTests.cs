@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 static class G
@@ -8,6 +11,25 @@ static class G
 	public const string Stops = "drive GetOnMission1;wait 10;drive GetOnMission2;wait 10;";
 	public static string Run(string s) => HostRun.Run(s.Replace(';', '\n') + "\n");
 	public static int Count(string o, string s) => Regex.Matches(o, Regex.Escape(s)).Count;
+	// Runs the host in this process, so a test may set the game's state first.
+	public static string RunHere(string s)
+	{
+		TextReader i = Console.In;
+		TextWriter w = Console.Out;
+		StringWriter o = new StringWriter();
+		try
+		{
+			Console.SetIn(new StringReader(s.Replace(';', '\n')));
+			Console.SetOut(o);
+			Program.Main(new string[0]);
+		}
+		finally
+		{
+			Console.SetIn(i);
+			Console.SetOut(w);
+		}
+		return o.ToString();
+	}
 	public static void Has(string o, params string[] s)
 	{
 		foreach (string x in s)
@@ -50,6 +72,15 @@ public class LevelTests
 		G.Has(o, "coins: 1350", "StarsReward: 150\n  GoodsReward: 200\n  Stars: x3    x50\n  GoodsCount: x2    x100",
 			"shown: WinPanel, winOver, winOverButton, Star1, Star2, Star3",
 			"target = FinalView", "stars.2.enabled = True", "lockObj.activeSelf = False");
+	}
+
+	[Fact]
+	public void WinningLastLevelStillPays()
+	{
+		PlayerPrefs.DeleteAll();
+		Main.Sington().GetUserData().nowlevel = 40;
+		string o = G.RunHere("scene scene4;wait 1;" + G.Stops + "drive FinalPoint;wait 6;show");
+		G.Has(o, "coins: 1350", "shown: WinPanel, winOver, winOverButton, Star1, Star2, Star3");
 	}
 
 	[Fact]
