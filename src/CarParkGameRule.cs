@@ -146,7 +146,7 @@ public class CarParkGameRule : MonoBehaviour {
 	}
 	void ShowDanAnimate()
 	{
-		userCar.gameObject.transform.GetComponentInChildren<DanJiaCtrl> ().PlayDan ();
+		userCar.GetComponentInChildren<DanJiaCtrl> ().PlayDan ();
 	}
 	//出圈了
 	void OutSide(NotificationCenter.Notification note){
@@ -195,7 +195,7 @@ public class CarParkGameRule : MonoBehaviour {
 		ChangeList ();
 		if (nowGoods == totalGood) {
 			if(levelCreator.finalPoint != null)
-				levelCreator.finalPoint.gameObject.SetActive(true);
+				levelCreator.finalPoint.SetActive(true);
 			else
 				MissionComplete(null);
 		}

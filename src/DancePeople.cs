@@ -32,7 +32,7 @@ public class DancePeople : MonoBehaviour
     {
         walkPoints = points;
         walkToTarget = true;
-        transform.position = new Vector3(walkPoints[0].position.x, walkPoints[0].position.y, walkPoints[0].position.z);
+        transform.position = walkPoints[0].position;
         people.transform.localEulerAngles = Vector3.zero;
         police.transform.localEulerAngles = Vector3.zero;
         police.Play("IdleWalk");
@@ -44,7 +44,7 @@ public class DancePeople : MonoBehaviour
     void OnWalkOver()
     {
         MasterAudio.PlaySound("Door");
-        police.GetComponent<Animator>().CrossFade("IdleStand", 0.5f);
+        police.CrossFade("IdleStand", 0.5f);
         people.transform.DOMoveY(-1, 2, false).SetEase(Ease.Linear).SetRelative();
         // OnWalkOver2 hides the passenger after 0.5 seconds, so only about 0.25 units of the
         // 1-unit, 2-second sink is seen. Invoke finds the method by its name.

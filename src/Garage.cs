@@ -95,10 +95,10 @@ public class Garage : SDKComponent
         }
         for (int i = 0; i < carShows.Count; i++)
         {
-            carShows[i].gameObject.SetActive(false);
+            carShows[i].SetActive(false);
         }
 
-        carShows[nowCar].gameObject.SetActive(true);
+        carShows[nowCar].SetActive(true);
 
         FreashPage();
 

@@ -55,7 +55,7 @@ public class ItemListCtrl : MonoBehaviour
         obj.transform.localScale = Vector3.one;
         obj.SetActive(true);
         // Items sit 65 units apart from x = 50, so the third item (i = 2) lands at x = 180.
-        obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(50 + i * (65), (0));
+        obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(50 + i * 65, 0);
         obj.GetComponent<ItemBuyButton>().LoadData(datas[i]);
         list.Add(obj);
       }

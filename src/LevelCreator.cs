@@ -143,7 +143,7 @@ public class LevelCreator : MonoBehaviour
       if (motorGetOnAreaList[i] != null)
       {
         // BusParkMission sits on a child, so its parent, the whole spawned prefab, is destroyed.
-        ExtensityMethod.DestroyObject((motorGetOnAreaList[i].transform.parent).gameObject);
+        ExtensityMethod.DestroyObject(motorGetOnAreaList[i].transform.parent.gameObject);
       }
 
     }
@@ -154,11 +154,7 @@ public class LevelCreator : MonoBehaviour
 
   public GameObject CreateMissionPoint(MotorMissionPoint targetPoint, GameObject targetPrefab, bool useParkAreaPosition)
   {
-    GameObject tempObj = null;
-    if (tempObj == null)
-    {
-      tempObj = GameObject.Instantiate(targetPrefab) as GameObject;
-    }
+    GameObject tempObj = GameObject.Instantiate(targetPrefab);
     tempObj.transform.rotation = targetPoint.transform.rotation;
     if (useParkAreaPosition)
     {
@@ -287,11 +283,7 @@ public class LevelCreator : MonoBehaviour
 
   public GameObject InstantiateMissionPoint(TransformInfo targetInfo, GameObject targetPrefab)
   {
-    GameObject tempObj = null;
-    if (tempObj == null)
-    {
-      tempObj = GameObject.Instantiate(targetPrefab) as GameObject;
-    }
+    GameObject tempObj = GameObject.Instantiate(targetPrefab);
     tempObj.transform.parent = this.transform;
     tempObj.transform.rotation = Quaternion.Euler(targetInfo.rotation);
     tempObj.transform.position = targetInfo.position;

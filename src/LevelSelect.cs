@@ -41,7 +41,7 @@ public class LevelSelect : MonoBehaviour
 
 
       // 显示星星数量
-      list[i].GetComponent<LevelIcon>().starCount = (int)data.nowStars;
+      list[i].GetComponent<LevelIcon>().starCount = data.nowStars;
 
       // 是否解锁
       if (!data.isunlcok)
