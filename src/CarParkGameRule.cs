@@ -354,14 +354,14 @@ public class CarParkGameRule : MonoBehaviour {
 	public SpecialArea CheckExitSpecialArea(Transform targetTransform)
 	{
 		SpecialArea specialArea = null;
-		Vector3 vector3 = Vector3.zero;
+		Vector3 offset = Vector3.zero;
 		for (int i = 0; i < specialAreaList.Length; i++)
 		{
 			// Height is dropped, so only horizontal distance counts. This returns the first area
 			// within range, or null.
-			vector3 = specialAreaList[i].transform.position - targetTransform.position;
-			vector3.y = 0;
-			if(vector3.magnitude < specialAreaMaxDistance)
+			offset = specialAreaList[i].transform.position - targetTransform.position;
+			offset.y = 0;
+			if(offset.magnitude < specialAreaMaxDistance)
 			{
 				specialArea = specialAreaList[i];
 				break;

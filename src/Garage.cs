@@ -68,13 +68,13 @@ public class Garage : SDKComponent
             UITween.SetTweenHide("CarLock");
         }
 
-        List<string> bikeKeys =  Main.Sington().GetKeysBySchema("Car");
+        List<string> carKeys =  Main.Sington().GetKeysBySchema("Car");
 
-        for (int i = 0; i < bikeKeys.Count; i++)
+        for (int i = 0; i < carKeys.Count; i++)
         {
-            GDECarData bikeData = null;
-            GDEDataManager.DataDictionary.TryGetCustom(bikeKeys[i], out bikeData);
-            cars.Add(bikeData);
+            GDECarData carData = null;
+            GDEDataManager.DataDictionary.TryGetCustom(carKeys[i], out carData);
+            cars.Add(carData);
         }
 
         // Each car gets one showcase model, loaded from Resources under "ShowBus/". The indexes of

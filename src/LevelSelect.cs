@@ -15,8 +15,8 @@ public class LevelSelect : MonoBehaviour
   void Start()
   {
     List<string> keys = new List<string>();
-    List<string> gKeys = Main.Sington().GetKeysBySchema("LevelData");
-    foreach (string value in gKeys)
+    List<string> levelKeys = Main.Sington().GetKeysBySchema("LevelData");
+    foreach (string value in levelKeys)
     {
       GDELevelDataData data;
       Main.Sington().GetGameDate().TryGetCustom(value, out data);
